@@ -103,16 +103,16 @@ public class DriveGameController : MonoBehaviour {
 	public Text GoodsInfoText;
 
 	public string PlayerName;
-	public string[] TruckName;
+	public string[] TruckName = {"bus1","bus2","bus3","bus4","bus5"};
 	public Slider GoodsDamageSlider;
 	public string InCityFine = "Regular speed limit = 50 KMPH\nTotal Fine = 500 $";
 	public string OutCityFine = "Regular speed limit = 80 KMPH\nTotal Fine = 1000 $";
-	public int[] TruckPrice;
+	public int[] TruckPrice = {0,2000,4000,6000,8000};
 	public float[] speedlimit = {50,50,50,50,80};
 
 	public float speed;
-	public float InCityLimit;
-	public float OutCityLimit;
+	public float InCityLimit = 100;
+	public float OutCityLimit = 110;
 	public float CurruntFine=100;
 	public int fuelTank = 100;
 
@@ -183,7 +183,7 @@ public class DriveGameController : MonoBehaviour {
     public Text[] CourierTime;
     public Text[] CostText;
 
-    public string [] CurCityName;
+    public string [] CurCityName = { "Budapest", "Frankfurt", "Warsaw","Vienna" };
     public Image[] TrailerImage;
     public Sprite[] TrailerSprite;
 
@@ -286,6 +286,8 @@ public class DriveGameController : MonoBehaviour {
         {
             origPos = bottomUI.transform.localPosition;
         }
+        MapMin = MiniMap.GetComponent<RectTransform>().anchorMin;
+        MapMax = MiniMap.GetComponent<RectTransform>().anchorMax;
     }
 	void Start () 
 	{
@@ -757,6 +759,7 @@ public class DriveGameController : MonoBehaviour {
     public void MissionUiTrigger()
 	{
         ScreenNavigator.instance.CompleteJob ();
+        MissionActive = false;
         SpacialPurchaseCheck();
         MiniMap.SetActive (false);
         MiniButton.SetActive(false);
@@ -966,14 +969,14 @@ public class DriveGameController : MonoBehaviour {
 	void GetPlayerProfile()
 	{
 		
-		if(!PlayerPrefs.HasKey("PlayerName"))
+		if(!PlayerPrefs.HasKey("name"))
 		{
 			PlayerName = "Guest";
 			PlayerNameText.text = PlayerName;
 		}
 		else
 		{
-			PlayerName = PlayerPrefs.GetString ("PlayerName");
+			PlayerName = PlayerPrefs.GetString ("name");
 			PlayerNameText.text = PlayerName;
 		}
 
@@ -1234,6 +1237,7 @@ public class DriveGameController : MonoBehaviour {
 		}
 
 		ActiveOnMissionTrailer ();
+		MissionActive = true;
 		ScreenNavigator.instance.JobPageToGame ();
 		
 	}
@@ -1544,7 +1548,7 @@ public class DriveGameController : MonoBehaviour {
 		case 22:
 			Time.timeScale = 1;
 			float fuelCall = (FuelSlider.maxValue/2);
-			FuelSlider.value = FuelSlider.value + fuelCall;
+			FuelSlider.value = FuelSlider.value - fuelCall;
 			if(MissionActive)
 			{
 				QualityPanel.SetActive (true);

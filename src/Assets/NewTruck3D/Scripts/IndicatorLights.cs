@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IndicatorLights : MonoBehaviour {
+	public GameObject[] LightLeft;
+	public GameObject[] LightRight;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PassengerController : MonoBehaviour {
+	public GameObject Driver;
+	public bool PassangerViewShow;
+	public bool DoorOn;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class VehicleHorn : MonoBehaviour {
+	public void PlayHorn()
+	{
+		GetComponent<AudioSource> ().Play ();
+	}
+}
