@@ -27,6 +27,8 @@ public class MenuTests : GameTest
 		Game.Start();
 		Assert.Equal("Ann", game.PlayerNameText.text);
 		Assert.Equal("900", game.GoldText.text);
+		Drive(0);
+		Assert.Equal("Ann", game.PlayerNameText.text);
 	}
 
 	[Fact]
