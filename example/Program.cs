@@ -143,7 +143,9 @@ public static class Game
 		Fill(game);
 		Children(game.LoadingScreen, 3, false);
 		Children(game.NoCoinPromptPanel, 5, false);
-		foreach (GameObject popup in new[] { game.NoCoinPromptPanel, game.SpacialOfferPanel, game.IAPSuccesPrompt, game.FuelPanel, game.QualityPanel, game.TutorialPanel, game.StartTut, game.AcceleratorTut, game.TrailerTut, game.MapTut, game.NewTut, game.HandBrake_UI, game.GearBackIcon }) popup.SetActive(false);
+		GameObject[] hidden = { game.NoCoinPromptPanel, game.SpacialOfferPanel, game.IAPSuccesPrompt, game.FuelPanel, game.QualityPanel,
+			game.TutorialPanel, game.StartTut, game.AcceleratorTut, game.TrailerTut, game.MapTut, game.NewTut, game.HandBrake_UI, game.GearBackIcon };
+		foreach (GameObject popup in hidden) popup.SetActive(false);
 		foreach (GameObject light in new[] { game.HeadLight_On_UI, game.LeftIn, game.RightIn, game.turnBothLightOn }) light.GetComponent<Image>().enabled = false;
 		game.FuelSlider.maxValue = game.fuelTank;
 		game.MiniMap.GetComponent<RectTransform>().anchorMin = new Vector2(0.75f, 0.7f);

@@ -229,7 +229,7 @@ namespace UnityEngine
 		public static Color black { get { return new Color { a = 1 }; } }
 	}
 
-	public struct Quaternion { public float x, y, z, w; }
+	public struct Quaternion { }
 
 	public struct Vector2
 	{
