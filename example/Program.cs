@@ -63,7 +63,7 @@ public static class Game
 				break;
 			default:
 				string[] call = words[0].Split('.');
-				object target = call.Length == 1 ? game : Engine.objects.Select(g => g.GetComponent(typeof(DriveGameController).Assembly.GetType(call[0]) ?? throw new ArgumentException("no type " + call[0]))).FirstOrDefault(c => c != null);
+				object target = call.Length == 1 ? game : Engine.objects.Select(g => g.GetComponent(typeof(DriveGameController).Assembly.GetType(call[0]) ?? throw new ArgumentException("no type " + call[0]))).FirstOrDefault(c => c != null) ?? throw new ArgumentException("no " + call[0] + " in this scene");
 				Click(call.Length == 1 && call[0] == "PlayGame" ? game.DriveButton : null, target, call[call.Length - 1], words.Skip(1).ToArray());
 				break;
 		}
