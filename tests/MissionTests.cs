@@ -71,6 +71,11 @@ public class MissionTests : GameTest
 		game.GoodsDamageSlider.value = 40;
 		Do("GetDamageFine");
 		Assert.Equal(180, game.GoodsDamage);
+		PlayerPrefs.SetInt("ThisTruck", 2);
+		TakeJob(0);
+		Assert.Equal(140, game.GoodsDamageSlider.value);
+		Do("GetDamageFine");
+		Assert.Equal(0, game.GoodsDamage);
 		game.GoodsDamageSlider.value = 0;
 		Do("PanelSettings 19");
 		Assert.Equal(0, Time.timeScale);

@@ -1662,7 +1662,7 @@ public class DriveGameController : MonoBehaviour {
 	{
 		
 		float CashPoints = MissionDatabase.instance._gmMissionsLevels [MissionDatabase.instance._currentCityNo]._missions [MissionDatabase.instance._currMissionIndex]._cashPoints;
-		float GoodsSliders = CashPoints*(1-(GoodsDamageSlider.value/100));
+		float GoodsSliders = CashPoints*(1-(GoodsDamageSlider.value/GoodsDamageSlider.maxValue));
 		GoodsDamage = GoodsSliders;
 		if (GoodsDamage == 0) 
 		{
