@@ -1224,8 +1224,7 @@ public class DriveGameController : MonoBehaviour {
 			SteeringGet = true;
 		}
 		TutorialSetting (3);
-		GoodsDamageSlider.maxValue = 100;
-		GoodsDamageSlider.maxValue = 100 + float.Parse((CurrentTruck * 20).ToString());
+		GoodsDamageSlider.maxValue = 100 + CurrentTruck * 20;
 		GoodsDamageSlider.value = GoodsDamageSlider.maxValue;
 		QualityPanel.SetActive (true);
 		if (JobPanel.gameObject.activeInHierarchy) 
@@ -1694,7 +1693,7 @@ public class DriveGameController : MonoBehaviour {
 						CurruntFine = 100;
 						if(Gold>=CurruntFine)
 						{
-							Gold=Gold-int.Parse(CurruntFine.ToString());
+							Gold=Gold-(int)CurruntFine;
 						}
 						else
 						{
@@ -1719,7 +1718,7 @@ public class DriveGameController : MonoBehaviour {
 
 						if(Gold>=CurruntFine)
 						{
-							Gold=Gold-int.Parse(CurruntFine.ToString());
+							Gold=Gold-(int)CurruntFine;
 						}
 						else
 						{
