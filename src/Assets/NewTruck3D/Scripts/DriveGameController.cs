@@ -1684,7 +1684,7 @@ public class DriveGameController : MonoBehaviour {
 	{
 		if(MissionActive)
 		{
-			if(speed>100)
+			if(speed>InCityLimit)
 			{
 				if(!FinePanel.activeInHierarchy)
 				{
@@ -1708,7 +1708,7 @@ public class DriveGameController : MonoBehaviour {
 					SpeedFineText.text = "Regular speed limit = " + InCityLimit + " KMPH\nTotal Fine = " + CurruntFine+" $";
 				}
 			}
-			else if(speed>110)
+			else if(speed>OutCityLimit)
 			{
 				if(!FinePanel.activeInHierarchy)
 				{
