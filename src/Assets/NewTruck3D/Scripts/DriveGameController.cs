@@ -1566,7 +1566,7 @@ public class DriveGameController : MonoBehaviour {
 			Time.timeScale = 1;
 			float Timers = MissionDatabase.instance._gmMissionsLevels [MissionDatabase.instance._currentCityNo]._missions [MissionDatabase.instance._currMissionIndex]._timers;
 			Timers = Timers / 4;
-			TimerCall .instance.minutes = Timers;
+			TimerCall.instance.minutes = Timers;
 			if(MissionActive)
 			{
 				QualityPanel.SetActive (true);
@@ -1661,8 +1661,7 @@ public class DriveGameController : MonoBehaviour {
 	{
 		
 		float CashPoints = MissionDatabase.instance._gmMissionsLevels [MissionDatabase.instance._currentCityNo]._missions [MissionDatabase.instance._currMissionIndex]._cashPoints;
-		float GoodsSliders = CashPoints*(1-(GoodsDamageSlider.value/GoodsDamageSlider.maxValue));
-		GoodsDamage = GoodsSliders;
+		GoodsDamage = CashPoints*(1-(GoodsDamageSlider.value/GoodsDamageSlider.maxValue));
 		if (GoodsDamage == 0) 
 		{
 			if (!PlayerPrefs.HasKey ("Cautious5")) 
@@ -1767,19 +1766,14 @@ public class DriveGameController : MonoBehaviour {
 		}
 		if (MissionActive)
         {
-            if (MissionActive)
-            {
-                string courierCompany = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CouriorCompany;
-                string couriorType = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CouriorType;
-                string courierDestination = GetCurCityName(MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CouriorCity);
-                string price = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex]._cashPoints.ToString();
-                string distance = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].ShowDistance;
-                string timer = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].ShowTime;
-                string cityWay = GetCurCityName(MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CityName);
-                string Details1 = cityWay + "-" + courierDestination + "\nDistance = " + distance + "\nTime = " + timer + "\n" + couriorType;
+            string couriorType = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CouriorType;
+            string courierDestination = GetCurCityName(MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CouriorCity);
+            string distance = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].ShowDistance;
+            string timer = MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].ShowTime;
+            string cityWay = GetCurCityName(MissionDatabase.instance._gmMissionsLevels[MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex].CityName);
+            string Details1 = cityWay + "-" + courierDestination + "\nDistance = " + distance + "\nTime = " + timer + "\n" + couriorType;
 
-                GoodsInfoText.text = Details1;
-            }
+            GoodsInfoText.text = Details1;
         }
 		else
 		{
