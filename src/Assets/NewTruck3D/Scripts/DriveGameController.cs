@@ -1620,9 +1620,9 @@ public class DriveGameController : MonoBehaviour {
 	{
         if (MissionActive)
         {
-            Transform GameObj1 = playerIns.transform;
-            Transform GameObj2 = MissionDatabase.instance._gmMissionsLevels [MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex]._dropPoint;
-            float distance = Vector3.Distance(GameObj1.position, GameObj2.position);
+            Transform playerTransform = playerIns.transform;
+            Transform dropPoint = MissionDatabase.instance._gmMissionsLevels [MissionDatabase.instance._currentCityNo]._missions[MissionDatabase.instance._currMissionIndex]._dropPoint;
+            float distance = Vector3.Distance(playerTransform.position, dropPoint.position);
             NewDistace = distance;
             if (distance >= 250)
             {
